@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class EnemyWarning : MonoBehaviour {
+    private MyJoystickController mc;
+    public float warningRadius = 10.0f;
+    private SphereCollider sphereCollider;
+
+    void Awake() {
+        mc = UnitZ.Hud.mc;
+        // The trigger sphere is sized once here, so changing warningRadius later has no effect on
+        // it.
+        sphereCollider = gameObject.AddComponent<SphereCollider>() as SphereCollider;
+        sphereCollider.isTrigger = true;
+        sphereCollider.radius = warningRadius;
+    }
+
+    void OnTriggerStay(Collider other) {
+    }
+
+    void OnTriggerExit(Collider other) {
+    }
+}
