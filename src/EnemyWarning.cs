@@ -15,8 +15,14 @@ public class EnemyWarning : MonoBehaviour {
     }
 
     void OnTriggerStay(Collider other) {
+        if (other.gameObject.tag == "Enemy") {
+            mc.WarningShow = true;
+        }
     }
 
     void OnTriggerExit(Collider other) {
+        if (other.gameObject.tag == "Enemy") {
+            mc.WarningShow = false;
+        }
     }
 }

@@ -8,7 +8,7 @@ public class GameOverPanel : MonoBehaviour {
         // The fallback text shows zero eliminations when there is no player manager.
         string str = "淘汰 0 个玩家";
         if (UnitZ.playerManager) {
-            str = string.Format("淘汰 {0} 玩家", UnitZ.playerManager.killCount);
+            str = string.Format("淘汰 {0} 个玩家", UnitZ.playerManager.killCount);
         }
         killCountTxt.text = str;
         NativeClass.ShowInterstitialAd();

@@ -62,11 +62,9 @@ public class Minimap : MonoBehaviour {
                                     if (itemIconGo) {
                                         items.Add(itemObj);
                                         itemIcons.Add(itemIconGo.transform);
-                                        // The local position is set before parenting, so under the
-                                        // parent transform the icon ends up at its world-space
-                                        // equivalent rather than at itemPos.
-                                        itemIconGo.transform.localPosition = itemPos;
+                                        // Parented first, so the icon stands at itemPos under the map.
                                         itemIconGo.transform.parent = this.transform;
+                                        itemIconGo.transform.localPosition = itemPos;
                                     }
                                 }
                             }

@@ -10,7 +10,7 @@ public class PN1 : MonoBehaviour
 
     void Update()
     {
-        // The rotation is assigned, not added, so its angles scale with frame time each frame.
-        transform.rotation = Quaternion.Euler(Vector3.up * Time.deltaTime * 10) * Quaternion.AngleAxis(90 * Time.deltaTime, Vector3.left);
+        // Turns on from the current rotation by angles scaled with frame time.
+        transform.rotation *= Quaternion.Euler(Vector3.up * Time.deltaTime * 10) * Quaternion.AngleAxis(90 * Time.deltaTime, Vector3.left);
     }
 }
