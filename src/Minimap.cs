@@ -62,8 +62,9 @@ public class Minimap : MonoBehaviour {
                                     if (itemIconGo) {
                                         items.Add(itemObj);
                                         itemIcons.Add(itemIconGo.transform);
-                                        // Parented first, so the icon stands at itemPos under the map.
-                                        itemIconGo.transform.parent = this.transform;
+                                        // Parented with its local values kept, so the icon stands at
+                                        // itemPos under the map at its own scale.
+                                        itemIconGo.transform.SetParent(this.transform, false);
                                         itemIconGo.transform.localPosition = itemPos;
                                     }
                                 }

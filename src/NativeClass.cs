@@ -21,22 +21,22 @@ public class NativeClass {
     }
 
     public static void  ShowBanner(BannerLocation location) {
-        AndroidJavaClass jc = new AndroidJavaClass(JAVA_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(JAVA_CLASS);
         jc.CallStatic("showBanner", getLocaltionName(location));
     }
 
     public static void HideBanner(BannerLocation location) {
-        AndroidJavaClass jc = new AndroidJavaClass(JAVA_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(JAVA_CLASS);
         jc.CallStatic("hideBanner", getLocaltionName(location));
     }
 
     public static void ShowInterstitialAd() {
-        AndroidJavaClass jc = new AndroidJavaClass(JAVA_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(JAVA_CLASS);
         jc.CallStatic("showInterstitialAd");
     }
 
     public static void GameExit() {
-        AndroidJavaClass jc = new AndroidJavaClass(JAVA_CLASS);
+        using AndroidJavaClass jc = new AndroidJavaClass(JAVA_CLASS);
         jc.CallStatic("gameExit");
     }
 }

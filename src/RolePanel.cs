@@ -34,8 +34,7 @@ public class RolePanel : MonoBehaviour
         }
         else
         {
-            // Pre-checks the row whose list position equals the selected character's
-            // CharacterIndex.
+            // Pre-checks the row whose saved name and preset match the selected character's.
             var currentSelectedChar = UnitZ.characterManager.SelectedCharacter;
             var currentSelectedIndex = currentSelectedChar.CharacterIndex;
             //Update Roles
@@ -51,7 +50,8 @@ public class RolePanel : MonoBehaviour
                 var toggle = charroleitem.GetComponent<Toggle>();
                 // Sharing the content's ToggleGroup keeps only one row on at a time.
                 toggle.group = content.GetComponent<ToggleGroup>();
-                if (currentSelectedIndex == c)
+                if (alreadyCharacters[c].PlayerName == currentSelectedChar.PlayerName &&
+                    alreadyCharacters[c].CharacterIndex == currentSelectedIndex)
                 {
                     // Callbacks are assigned further down, so switching on here doesn't reach
                     // OnSelectRole.

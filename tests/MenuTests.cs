@@ -45,6 +45,11 @@ public class MenuTests : Host
 
         rows[1].GetComponent<Toggle>().isOn = true;
         Assert.Same(saves.Characters[1], characters.SelectedCharacter);
+        panel.gameObject.SetActive(false);
+        panel.gameObject.SetActive(true);
+        Engine.Frame();
+        rows = Children<RoleItem>(panel.content);
+        Assert.Equal(new[] { false, true }, rows.Select(r => r.GetComponent<Toggle>().isOn));
         rows[0].OnDelButtonClicked();
         Engine.Frame();
         Assert.Equal("Bob", Assert.Single(Children<RoleItem>(panel.content)).nameTxt.text);

@@ -16,6 +16,7 @@ public class MinimapTests : Host
         MinimapCameraController camera = Ui<MinimapCameraController>("MinimapCamera", scene, typeof(Camera), typeof(BoxCollider));
         Minimap minimap = Ui<Minimap>("Minimap", scene);
         minimap.transform.position = new Vector3(300, 200, 0);
+        minimap.transform.localScale = new Vector3(2, 2, 1);
         minimap.GetComponent<RectTransform>().sizeDelta = new Vector2(200, 200);
         ItemData apple = Ui<ItemData>("Apple", null, typeof(SphereCollider));
         apple.ItemID = "Apple";
@@ -30,6 +31,7 @@ public class MinimapTests : Host
         camera.gameObject.SendMessage("OnTriggerStay", apple.GetComponent<Collider>());
         Transform icon = minimap.transform.Find("Apple");
         Assert.Equal("(-50.00, -100.00, 0.00)", icon.localPosition.ToString());
+        Assert.Equal(Vector3.one.ToString(), icon.localScale.ToString());
         apple.transform.position = new Vector3(115, 0, 65);
         camera.gameObject.SendMessage("OnTriggerStay", apple.GetComponent<Collider>());
         Assert.Equal("(-150.00, -50.00, 0.00)", icon.localPosition.ToString());

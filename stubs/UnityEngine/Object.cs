@@ -204,7 +204,10 @@ namespace UnityEngine
             set => rotation = Quaternion.Euler(value);
         }
 
-        /// <summary>Setting the parent keeps the world position and rotation.</summary>
+        /// <summary>The world scale, rotation aside.</summary>
+        public Vector3 lossyScale => parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale);
+
+        /// <summary>Setting the parent keeps the world position, rotation and scale.</summary>
         public Transform parent
         {
             get => parentTransform;
@@ -215,6 +218,7 @@ namespace UnityEngine
         {
             Vector3 worldPosition = position;
             Quaternion worldRotation = rotation;
+            Vector3 worldScale = lossyScale;
             parentTransform?.children.Remove(this);
             parentTransform = newParent;
             newParent?.children.Add(this);
@@ -222,6 +226,8 @@ namespace UnityEngine
             {
                 position = worldPosition;
                 rotation = worldRotation;
+                Vector3 parentScale = newParent == null ? Vector3.one : newParent.lossyScale;
+                localScale = new Vector3(worldScale.x / parentScale.x, worldScale.y / parentScale.y, worldScale.z / parentScale.z);
             }
             Engine.Refresh(gameObject);
         }

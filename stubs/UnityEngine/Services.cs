@@ -126,7 +126,7 @@ namespace UnityEngine
     /// The Android side and its helpers are not here: each call is recorded as (class, method, arguments)
     /// and printed on one line.
     /// </summary>
-    public class AndroidJavaClass
+    public class AndroidJavaClass : IDisposable
     {
         public static readonly List<(string className, string method, object[] args)> calls = new List<(string, string, object[])>();
         readonly string className;
@@ -138,6 +138,9 @@ namespace UnityEngine
             calls.Add((className, methodName, args));
             Console.WriteLine($"[Android] {className}.{methodName}({string.Join(", ", args)})");
         }
+
+        /// <summary>No Java class is held here, so there is nothing to release.</summary>
+        public void Dispose() { }
     }
 
     /// <summary>Legacy networking with no session here: neither client nor server.</summary>
