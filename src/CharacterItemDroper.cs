@@ -31,7 +31,7 @@ public class CharacterItemDroper : MonoBehaviour {
 			}
 			else
 			{
-				go = Instantiate(Backpack.gameObject,transform.position, Quaternion.identity) as GameObject; 
+				go = Instantiate(Backpack.gameObject,transform.position, Quaternion.identity); 
 				backpack = go.GetComponent<ItemBackpack>();
 			}
 			

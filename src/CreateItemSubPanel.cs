@@ -27,7 +27,7 @@ public class CreateItemSubPanel : MonoBehaviour {
         // ItemCraftList.
         for (int i = 0; i < UnitZ.itemCraftManager.ItemCraftList.Length; i++) {
             ItemCrafter crafter = UnitZ.itemCraftManager.ItemCraftList[i];
-            GameObject createItemGo = Instantiate(createItemPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject createItemGo = Instantiate(createItemPrefab, Vector3.zero, Quaternion.identity);
             if (createItemGo) {
                 CreateItem createItem = createItemGo.GetComponent<CreateItem>();
                 createItem.Crafter = crafter;

@@ -9,7 +9,7 @@ public class EnemyWarning : MonoBehaviour {
         mc = UnitZ.Hud.mc;
         // The trigger sphere is sized once here, so changing warningRadius later has no effect on
         // it.
-        sphereCollider = gameObject.AddComponent<SphereCollider>() as SphereCollider;
+        sphereCollider = gameObject.AddComponent<SphereCollider>();
         sphereCollider.isTrigger = true;
         sphereCollider.radius = warningRadius;
     }

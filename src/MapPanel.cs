@@ -16,7 +16,7 @@ public class MapPanel : MonoBehaviour {
         if (UnitZ.sceneManager != null) {
             ClearContent();
             for (int i = 0; i < UnitZ.sceneManager.LevelPresets.Length; i++) {
-                GameObject go = Instantiate(mapItemPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject go = Instantiate(mapItemPrefab, Vector3.zero, Quaternion.identity);
                 // SetParent keeps world position by default, so localScale is reset to one
                 // afterwards.
                 go.transform.SetParent(content.transform);

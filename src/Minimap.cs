@@ -58,7 +58,7 @@ public class Minimap : MonoBehaviour {
                             if (UnitZ.itemManager != null) {
                                 GameObject icon = UnitZ.itemManager.GetIconById(itemId);
                                 if (icon != null) {
-                                    GameObject itemIconGo = Instantiate(icon, Vector3.zero, Quaternion.identity) as GameObject;
+                                    GameObject itemIconGo = Instantiate(icon, Vector3.zero, Quaternion.identity);
                                     if (itemIconGo) {
                                         items.Add(itemObj);
                                         itemIcons.Add(itemIconGo.transform);
