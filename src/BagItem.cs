@@ -45,8 +45,6 @@ public class BagItem : MonoBehaviour {
 		if (UnitZ.playerManager == null || UnitZ.playerManager.playingCharacter == null) {
 			return;
 		}
-		
-		IList<ItemCollector> items = UnitZ.playerManager.playingCharacter.inventory.Items;
 
 		// Drops the whole stack, because it passes the collector's full Num and not a single unit.
 		UnitZ.playerManager.playingCharacter.inventory.DropItemByCollector(itemData, itemData.Num);

@@ -6,6 +6,6 @@ public class Test : MonoBehaviour
     public void Clicked()
     {
         // Each click adds one more instance at the world origin; the reference isn't kept.
-        GameObject a = Instantiate(prefab,Vector3.zero,Quaternion.identity);
+        Instantiate(prefab,Vector3.zero,Quaternion.identity);
     }
 }
