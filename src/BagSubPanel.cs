@@ -46,9 +46,9 @@ public class BagSubPanel : MonoBehaviour {
 	}
 
 	private void AddItemToRaw(ItemCollector item) {
-		GameObject prefab  = GameObject.Instantiate(bagItemPrefab);
-		if (prefab) {
-			BagItem bagItem = prefab.GetComponent<BagItem>();
+		GameObject bagItemGo = GameObject.Instantiate(bagItemPrefab);
+		if (bagItemGo) {
+			BagItem bagItem = bagItemGo.GetComponent<BagItem>();
 			bagItem.itemIndex = item.Index;
 			bagItem.itemCount = item.Num;
 			bagItem.icon.sprite = item.Item.ImageSprite;
@@ -56,10 +56,10 @@ public class BagSubPanel : MonoBehaviour {
 			bagItem.itemData = item;
 
 			// Setting parent this way keeps the world scale, so scale is reset to one.
-			prefab.transform.parent = content.transform;
-			prefab.transform.localScale = Vector3.one;
+			bagItemGo.transform.parent = content.transform;
+			bagItemGo.transform.localScale = Vector3.one;
 			
-			Toggle toggle = prefab.GetComponent<Toggle>();
+			Toggle toggle = bagItemGo.GetComponent<Toggle>();
 
 			// All rows share the content's ToggleGroup, so at most one row is selected.
 			toggle.group = content.GetComponent<ToggleGroup>();
