@@ -36,10 +36,10 @@ public class CoreTests : Host
 
         var output = new StringWriter();
         System.Console.SetOut(output);
-        Ui("PN2", scene, typeof(PN2));
+        Ui("CustomMessageLogger", scene, typeof(CustomMessageLogger));
         Play();
         NotificationCenter.GetInstance().PostNotification(new NotifyEvent("自定义消息", "button"));
-        Assert.Contains("PN2: 自定义消息 [ button ]", output.ToString());
+        Assert.Contains("CustomMessageLogger: 自定义消息 [ button ]", output.ToString());
     }
 
     [Fact]
@@ -63,7 +63,7 @@ public class CoreTests : Host
         Test test = Ui<Test>("Test", scene);
         test.prefab = Ui("Spawned", prefabs, typeof(AudioSource));
         test.prefab.transform.position = new Vector3(5, 5, 5);
-        PN1 spinner = Ui<PN1>("Spinner", scene);
+        Spinner spinner = Ui<Spinner>("Spinner", scene);
         Play();
 
         toggle.isOn = true;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PN1 : MonoBehaviour
+public class Spinner : MonoBehaviour
 {
     public GameObject obj;
     void Start()

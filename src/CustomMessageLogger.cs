@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class PN2 : MonoBehaviour
+public class CustomMessageLogger : MonoBehaviour
 {
     void Start()
     {
@@ -9,7 +9,7 @@ public class PN2 : MonoBehaviour
     }
     private void OnBtnClickedHandler(NotifyEvent notifyEvent)
     {
-        Debug.Log("PN2: " + notifyEvent.ToString());
+        Debug.Log("CustomMessageLogger: " + notifyEvent.ToString());
     }
 
 }
